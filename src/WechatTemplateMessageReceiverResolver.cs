@@ -1,5 +1,4 @@
 using Volo.Abp.DependencyInjection;
-using Volo.Abp.Domain.Repositories;
 using IxvoLio.Abp.Identity;
 using IxvoLio.Abp.Wechat;
 

@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Identity;
+
+public interface IIdentityUserAppService
+{
+    Task<IdentityUserDto> FindByUsernameAsync(string userName);
+}

@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Identity;
+
+public class IdentityUserDto
+{
+    public Guid Id { get; set; }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Collections;
+
+namespace IxvoLio.Abp.Message;
+
+public class AbpMessageOptions
+{
+    public ITypeList<IMessagePublishProvider> PublishProviders { get; } = new TypeList<IMessagePublishProvider>();
+}

@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Message;
+
+public class MessageChannel
+{
+    public MessageTemplate Template { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Message;
+
+public class ReceivedMessage
+{
+    public string Receiver { get; set; }
+}

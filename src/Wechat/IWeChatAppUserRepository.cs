@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Wechat;
+
+public interface IWeChatAppUserRepository
+{
+    Task<List<WeChatAppUser>> GetListByUserIdAsync(Guid userId);
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace IxvoLio.Abp.Wechat.Official;
+
+public class AbpWechatOfficialModule : AbpModule
+{
+}

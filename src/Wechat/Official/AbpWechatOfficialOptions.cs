@@ -1,0 +1,9 @@
+namespace IxvoLio.Abp.Wechat.Official;
+
+public class AbpWechatOfficialOptions
+{
+    public string Endpoint { get; set; } = "https://api.weixin.qq.com";
+
+    // Each app's secret by its appId.
+    public Dictionary<string, string> Apps { get; set; } = new();
+}

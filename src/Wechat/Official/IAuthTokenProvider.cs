@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Wechat.Official;
+
+public interface IAuthTokenProvider
+{
+    Task<string> GetTokenAsync(WechatApiClient client);
+}

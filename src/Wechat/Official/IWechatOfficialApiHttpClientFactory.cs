@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.Wechat.Official;
+
+public interface IWechatOfficialApiHttpClientFactory
+{
+    WechatApiClient Create(string appId);
+}
