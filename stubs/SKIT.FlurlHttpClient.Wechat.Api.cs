@@ -1,5 +1,5 @@
-// Stand-in for SKIT.FlurlHttpClient.Wechat.Api, which no registry serves here: the two WeChat API calls
-// that the project makes, sent with Flurl.Http.
+// Stand-in for SKIT.FlurlHttpClient.Wechat.Api (not served here): the two WeChat API calls that the
+// project makes, sent with Flurl.Http.
 using System.Text.Json.Serialization;
 using Flurl;
 using Flurl.Http;
@@ -16,7 +16,7 @@ namespace SKIT.FlurlHttpClient.Wechat.Api
         public string AppSecret { get; set; }
     }
 
-    public static class WechatApiClientExecuteCgibinExtensions
+    public static class WechatApiClientExtensions
     {
         public static Task<CgibinTokenResponse> ExecuteCgibinTokenAsync(this WechatApiClient client)
         {

@@ -4,6 +4,5 @@ public class AbpWechatOfficialOptions
 {
     public string Endpoint { get; set; } = "https://api.weixin.qq.com";
 
-    // Each app's secret by its appId.
     public Dictionary<string, string> Apps { get; set; } = new();
 }
